@@ -25,7 +25,7 @@ public class ActiveInactiveHandler : MonoBehaviour
     {
         if (DoNotDestroy == true)
         {
-            
+            gameObject.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().enabled = true;
         }
         else
         {

@@ -38,6 +38,11 @@ public class EnemyFiringScript : MonoBehaviour {
 			}
 		}
 	}
+	// ArmySoldiersScript sends this when the soldiers' parent turns active, before Start has run.
+	void StartFighting()
+	{
+		GetComponent<NavMeshAgent>().SetDestination(GameObject.FindGameObjectWithTag("Player").transform.position);
+	}
 	void OnTriggerEnter(Collider other)
 	{
 		if(other.gameObject.CompareTag("Player"))
