@@ -1,3 +1,4 @@
+using FluffyUnderware.Curvy.Controllers;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
@@ -58,10 +59,7 @@ public class EnemyTests : EngineTest
     {
         CannonMovement shot = Shot();
         Assert.Equal(new Vector3(2.5f, 0f, 0f), shot.transform.position);
-        Run(2.5f);
-        Assert.NotNull(GameObject.Find("Shot"));
-        Run(0.5f);
-        Assert.Null(GameObject.Find("Shot"));
+        AssertGoneAfter(3f, "Shot");
     }
 
     [Fact]
@@ -94,7 +92,7 @@ public class EnemyTests : EngineTest
         CharacterCall gunman = Make<CharacterCall>("Gunman");
         gunman.transform.position = new Vector3(0f, 0f, 10f);
         gunman.gameObject.AddComponent<NavMeshAgent>().stoppingDistance = 5f;
-        gunman.gameObject.AddComponent<FluffyUnderware.Curvy.Controllers.SplineController>();
+        gunman.gameObject.AddComponent<SplineController>();
         gunman.gameObject.AddComponent<Animator>();
         gunman.gameObject.AddComponent<AudioSource>();
         gunman.Pistol = Child(gunman.gameObject, "Pistol", false);
@@ -111,14 +109,14 @@ public class EnemyTests : EngineTest
         NavMeshAgent agent = gunman.GetComponent<NavMeshAgent>();
         agent.destination = gunman.transform.position;
         Run(1f);
-        Assert.True(gunman.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().enabled);
+        Assert.True(gunman.GetComponent<SplineController>().enabled);
         Assert.False(animator.GetBool("Run"));
         Assert.Equal(gunman.transform.position, agent.destination);
 
         gunman.GoTrue();
         Run(0.25f);
         Near(new Vector3(0f, 0f, -1f), gunman.transform.forward);
-        Assert.False(gunman.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().enabled);
+        Assert.False(gunman.GetComponent<SplineController>().enabled);
         Assert.True(animator.GetBool("Run"));
         Assert.Equal(new Vector3(0f, 0f, 0f), agent.destination);
         Assert.Equal("Running", animator.played);
@@ -129,10 +127,7 @@ public class EnemyTests : EngineTest
         Assert.True(gunman.Pistol.activeSelf);
         Assert.True(animator.GetBool("GunFire"));
         Assert.True(health.HealthBar.fillAmount < 1f);
-        Run(29.5f);
-        Assert.NotNull(GameObject.Find("Gunman"));
-        Run(0.75f);
-        Assert.Null(GameObject.Find("Gunman"));
+        AssertGoneAfter(30f, "Gunman");
     }
 
     [Fact]
@@ -162,10 +157,7 @@ public class EnemyTests : EngineTest
         gunman.GoTrue();
         Assert.Equal("Death", animator.played);
         Assert.Equal(0.04f, health.Stars.fillAmount, 5);
-        Run(1.75f);
-        Assert.NotNull(GameObject.Find("Gunman"));
-        Run(0.5f);
-        Assert.Null(GameObject.Find("Gunman"));
+        AssertGoneAfter(2f, "Gunman");
     }
 
     [Fact]
@@ -199,9 +191,6 @@ public class EnemyTests : EngineTest
         Assert.False(gun.MuzzleFlash.activeSelf);
 
         enemy.gameObject.SendMessage("OnTriggerExit", player);
-        Run(2.75f);
-        Assert.NotNull(GameObject.Find("Soldier"));
-        Run(0.5f);
-        Assert.Null(GameObject.Find("Soldier"));
+        AssertGoneAfter(3f, "Soldier");
     }
 }

@@ -42,6 +42,15 @@ public abstract class EngineTest
             Engine.Frame(0.25f);
     }
 
+    // The object is still there a quarter second before its time is up, and gone a quarter second after.
+    protected static void AssertGoneAfter(float seconds, string name)
+    {
+        Run(seconds - 0.25f);
+        Assert.NotNull(GameObject.Find(name));
+        Run(0.5f);
+        Assert.Null(GameObject.Find(name));
+    }
+
     protected static HealthStaminaHandler Health()
     {
         HealthStaminaHandler health = Make<HealthStaminaHandler>("Health", "HealthHandler");

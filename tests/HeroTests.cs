@@ -1,3 +1,5 @@
+using FluffyUnderware.Curvy.Controllers;
+using Invector;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -18,7 +20,7 @@ public class HeroTests : EngineTest
     {
         Animator touched = Make<Animator>(tag, tag);
         touched.gameObject.AddComponent<BoxCollider>();
-        touched.gameObject.AddComponent<Invector.vCharacter>().currentHealth = 100f;
+        touched.gameObject.AddComponent<vCharacter>().currentHealth = 100f;
         return touched;
     }
 
@@ -103,11 +105,8 @@ public class HeroTests : EngineTest
         Touch(punch, mutant);
         Touch(punch, enemy);
         Assert.Equal("Death", mutant.played);
-        Assert.Equal(95f, enemy.GetComponent<Invector.vCharacter>().currentHealth);
-        Run(3.75f);
-        Assert.NotNull(GameObject.Find("Mutant"));
-        Run(0.5f);
-        Assert.Null(GameObject.Find("Mutant"));
+        Assert.Equal(95f, enemy.GetComponent<vCharacter>().currentHealth);
+        AssertGoneAfter(4f, "Mutant");
     }
 
     [Fact]
@@ -125,7 +124,7 @@ public class HeroTests : EngineTest
         Assert.Equal("Death", enemy1.played);
         Assert.False(AnimHandler.swordSlash);
         Touch(punch, enemy);
-        Assert.Equal(100f, enemy.GetComponent<Invector.vCharacter>().currentHealth);
+        Assert.Equal(100f, enemy.GetComponent<vCharacter>().currentHealth);
     }
 
     [Fact]
@@ -139,10 +138,7 @@ public class HeroTests : EngineTest
         AnimHandler.canKick = true;
         Touch(kick, mutant);
         Assert.Equal("Death", mutant.played);
-        Run(3.75f);
-        Assert.NotNull(GameObject.Find("Mutant"));
-        Run(0.5f);
-        Assert.Null(GameObject.Find("Mutant"));
+        AssertGoneAfter(4f, "Mutant");
     }
 
     static SwipHandler Swip(bool swipe, bool grab, bool lift)
@@ -170,7 +166,7 @@ public class HeroTests : EngineTest
     {
         ActiveInactiveHandler car = Make<ActiveInactiveHandler>("TrafficCar", "Traffic Car");
         car.gameObject.AddComponent<BoxCollider>();
-        car.gameObject.AddComponent<FluffyUnderware.Curvy.Controllers.SplineController>();
+        car.gameObject.AddComponent<SplineController>();
         return car;
     }
 
@@ -196,10 +192,7 @@ public class HeroTests : EngineTest
         Assert.True(pedestrian.GetBool("Die"));
         Assert.True(enemy.GetBool("Die"));
         Assert.Equal(4 * 0.02f * 0.25f, GameObject.Find("Stars").GetComponent<Image>().fillAmount, 5);
-        Run(2.75f);
-        Assert.NotNull(GameObject.Find("Enemy"));
-        Run(0.5f);
-        Assert.Null(GameObject.Find("Enemy"));
+        AssertGoneAfter(3f, "Enemy");
     }
 
     [Fact]

@@ -28,6 +28,14 @@ public class MenuTests : EngineTest
         Assert.Equal(!select, menu.unlockbtn.activeSelf);
     }
 
+    static void WatchVideo(CharacterManager menu, bool loaded, string result)
+    {
+        if (loaded)
+            HZIncentivizedAd.LoadForTest();
+        menu.unlockbutton();
+        HZIncentivizedAd.FinishForTest(result);
+    }
+
     [Fact]
     public void CharacterSelectionStepsUnlocksWithAVideoAndSelects()
     {
@@ -37,12 +45,9 @@ public class MenuTests : EngineTest
         Assert.Equal(1, menu.index);
         AssertShows(menu, true, true, false);
 
-        menu.unlockbutton();
-        HZIncentivizedAd.FinishForTest("incentivized_result_complete");
+        WatchVideo(menu, false, "incentivized_result_complete");
         Assert.Equal(0, PlayerPrefs.GetInt("P1"));
-        HZIncentivizedAd.LoadForTest();
-        menu.unlockbutton();
-        HZIncentivizedAd.FinishForTest("incentivized_result_complete");
+        WatchVideo(menu, true, "incentivized_result_complete");
         Assert.Equal(1, PlayerPrefs.GetInt("P1"));
         AssertShows(menu, true, true, true);
 
@@ -69,9 +74,7 @@ public class MenuTests : EngineTest
         CharacterManager menu = Characters(2);
         menu.next();
         Assert.Equal(2, menu.index);
-        HZIncentivizedAd.LoadForTest();
-        menu.unlockbutton();
-        HZIncentivizedAd.FinishForTest("incentivized_result_incomplete");
+        WatchVideo(menu, true, "incentivized_result_incomplete");
         Assert.Equal(0, PlayerPrefs.GetInt("P2"));
         AssertShows(menu, true, false, false);
         menu.back();

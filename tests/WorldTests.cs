@@ -1,5 +1,8 @@
+using FluffyUnderware.Curvy.Controllers;
+using Invector.CharacterController;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 public class WorldTests : EngineTest
@@ -9,7 +12,7 @@ public class WorldTests : EngineTest
     {
         Make<Camera>("Main Camera", "MainCamera");
         ActiveInactiveHandler car = Make<ActiveInactiveHandler>("TrafficCar", "Traffic Car");
-        FluffyUnderware.Curvy.Controllers.SplineController spline = car.gameObject.AddComponent<FluffyUnderware.Curvy.Controllers.SplineController>();
+        SplineController spline = car.gameObject.AddComponent<SplineController>();
         Run(1f);
         car.DoNotDestroy = false;
         Run(0.25f);
@@ -121,15 +124,15 @@ public class WorldTests : EngineTest
     public void SpeedBoostRunsWhileTheButtonIsDown()
     {
         SPeedHandler speed = Make<SPeedHandler>("Speed");
-        speed.player = Make<Invector.CharacterController.vThirdPersonController>("Hero");
-        speed.effect = Make<UnityStandardAssets.ImageEffects.MotionBlur>("Effect").gameObject;
+        speed.player = Make<vThirdPersonController>("Hero");
+        speed.effect = Make<MotionBlur>("Effect").gameObject;
         GameObject lines = Child(speed.effect, "SpeedLines", false);
         speed.speedbtndown();
         Assert.Equal(10f, speed.player.extraMoveSpeed);
-        Assert.True(speed.effect.GetComponent<UnityStandardAssets.ImageEffects.MotionBlur>().enabled && lines.activeSelf);
+        Assert.True(speed.effect.GetComponent<MotionBlur>().enabled && lines.activeSelf);
         speed.speedbtnup();
         Assert.Equal(0f, speed.player.extraMoveSpeed);
-        Assert.False(speed.effect.GetComponent<UnityStandardAssets.ImageEffects.MotionBlur>().enabled || lines.activeSelf);
+        Assert.False(speed.effect.GetComponent<MotionBlur>().enabled || lines.activeSelf);
     }
 
     static FireManagerScript Weapons()
