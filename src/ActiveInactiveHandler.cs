@@ -31,7 +31,7 @@ public class ActiveInactiveHandler : MonoBehaviour
         {
             gameObject.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().enabled = false;
             // NotCalled keeps the 50-second resume from being scheduled again on every paused
-            // frame.
+            // frame, until that resume has run.
             if (NotCalled == false)
             {
                 Invoke("RunTraffice", 50f);
@@ -44,6 +44,7 @@ public class ActiveInactiveHandler : MonoBehaviour
     void RunTraffice()
     {
         DoNotDestroy = true;
+        NotCalled = false;
 
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.AI;
 /// <summary>
 /// Follows its spline until GoTrue, then chases the player on the NavMesh and fires once within
-/// stopping distance.
+/// stopping distance, once a second.
 /// </summary>
 public class CharacterCall : MonoBehaviour {
 
@@ -55,14 +55,13 @@ public class CharacterCall : MonoBehaviour {
 				RaycastHit info = new RaycastHit ();
 				if (Physics.Raycast (Pistol.transform.GetChild (0).transform.position, Pistol.transform.GetChild (0).transform.forward, out info, 2500) && Time.time > FireRate) {
 
-					FireRate = nextFire;
+					FireRate = Time.time + nextFire;
 
 					Debug.DrawRay (Pistol.transform.GetChild (0).transform.position, Pistol.transform.GetChild (0).transform.forward, Color.green,2000f);
 
 					if (info.collider.CompareTag ("Player")) {
-						// Scaled by frame time: at 50 fps one hit takes 0.02 * 0.02 = 0.0004 off
-						// the bar.
-						GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().HealthBar.fillAmount -= 0.02f * Time.deltaTime;
+						// One hit a second takes 0.02 off the bar.
+						GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().HealthBar.fillAmount -= 0.02f;
 						print ("PlayerHitted");
 					} else {
 

@@ -28,11 +28,10 @@ public class EnemyFiringScript : MonoBehaviour {
 			// Firing stops once the Animator's "Die" flag is set.
 			if(Time.time > NextFire && GetComponent<Animator>().GetBool("Die") == false)
 			{
-				NextFire = FireRate;
+				NextFire = Time.time + FireRate;
 				GetComponent<Animator>().Play("Fire");
-				// Scaled by frame time: at 60 fps one shot takes about 0.08 / 60 = 0.0013 off the
-				// bar.
-				GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().HealthBar.fillAmount -= 0.08f * Time.deltaTime;
+				// One shot a second takes 0.08 off the bar.
+				GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().HealthBar.fillAmount -= 0.08f;
 				// SendMessage needs a Shoot method on Gun, or Unity logs an error.
 				Gun.SendMessage("Shoot");
 			}

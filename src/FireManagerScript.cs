@@ -149,8 +149,8 @@ public class FireManagerScript : MonoBehaviour {
 		NormalCam.SetActive(true);
 		StartShooting =false;
 		// Yaw is set to 90 degrees for both the player and the normal camera.
-		Player.transform.rotation =Quaternion.Euler(Player.transform.rotation.x,90,Player.transform.rotation.z);
-		NormalCam.transform.rotation = Quaternion.Euler(Player.transform.rotation.x,90,Player.transform.rotation.z);
+		Player.transform.rotation =Quaternion.Euler(Player.transform.eulerAngles.x,90,Player.transform.eulerAngles.z);
+		NormalCam.transform.rotation = Quaternion.Euler(Player.transform.eulerAngles.x,90,Player.transform.eulerAngles.z);
 	}
 	
 }

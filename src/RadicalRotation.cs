@@ -11,6 +11,6 @@ public class RadicalRotation : MonoBehaviour {
 	void Update () {
         // Turns a fixed 3-degree step each frame. The step is not scaled by Time.deltaTime, so the
         // speed follows the frame rate.
-        transform.Rotate(transform.forward * 3f);
+        transform.Rotate(Vector3.forward * 3f);
 	}
 }

@@ -38,34 +38,33 @@ public class SwipHandler : MonoBehaviour
                 {
                     other.gameObject.SendMessage("SplitCar");
                     GameObject.Find("AnimationsHandler").GetComponent<AudioSource>().Play();
-                    // fillAmount grows by 0.02 times the frame time, so at 60 fps a hit adds about
-                    // 0.00033. Image.fillAmount is clamped to 0..1.
-                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+                    // Each hit adds 0.02 to fillAmount. Image.fillAmount is clamped to 0..1.
+                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
                 }
                 else if (other.gameObject.CompareTag("Traffic Car"))
                 {
                     other.gameObject.GetComponent<ActiveInactiveHandler>().DoNotDestroy = false;
                     GameObject.Find("AnimationsHandler").GetComponent<AudioSource>().Play();
-                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
                 }
                 else if (other.gameObject.CompareTag("Pedestrians"))
                 {
                     print("Pedestrian Hitted");
                     other.gameObject.GetComponent<Animator>().Play("Death");
                     other.gameObject.GetComponent<Animator>().SetBool("Die", true);
-                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
                 }
                 else if (other.gameObject.CompareTag("PoliceMan"))
                 {
                     print("Police Man Hitted");
                     other.gameObject.SendMessage("Die");
-                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
                     Destroy(other.gameObject, 3f);
                 }
                 else if (other.gameObject.CompareTag("Enemy"))
                 {
                     other.gameObject.GetComponent<Animator>().SetBool("Die", true);
-                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+                    GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
                     Destroy(other.gameObject, 3f);
                 }
                 print("Force Is Applied");
@@ -106,12 +105,12 @@ public class SwipHandler : MonoBehaviour
         else if (other.gameObject.CompareTag("Traffic Car"))
         {
             other.gameObject.GetComponent<ActiveInactiveHandler>().DoNotDestroy = false;
-            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
         }
         else if (other.gameObject.CompareTag("Pedestrians"))
         {
             other.gameObject.GetComponent<Animator>().Play("Death");
-            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
             Destroy(other.gameObject, 3f);
         }
     }
@@ -131,22 +130,22 @@ public class SwipHandler : MonoBehaviour
         {
             other.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 1500f);
             // In this first block, stars are added only when the object already had a Rigidbody.
-            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
         }
         if (other.gameObject.CompareTag("PoliceCar"))
         {
             other.gameObject.SendMessage("SplitCar");
-            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
         }
         else if (other.gameObject.CompareTag("Traffic Car"))
         {
             other.gameObject.GetComponent<ActiveInactiveHandler>().DoNotDestroy = false;
-            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
         }
         else if (other.gameObject.CompareTag("Pedestrians"))
         {
             other.gameObject.GetComponent<Animator>().Play("Death");
-            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f * Time.deltaTime;
+            GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += .02f;
             // The 3 s delay lets the Death animation play before the object is removed.
             Destroy(other.gameObject, 3f);
         }

@@ -151,6 +151,21 @@ namespace UnityEngine
             set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
+        // The rotation read back in Unity's order, each angle in degrees from 0 to 360.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Quaternion q = rotation;
+                double x = Math.Asin(Math.Clamp(-2 * (q.y * q.z - q.w * q.x), -1f, 1f));
+                double y = Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
+                double z = Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
+                return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+            }
+        }
+
+        static float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
+
         public Transform parent { get => parentTransform; set => SetParent(value); }
 
         public void SetParent(Transform parent)

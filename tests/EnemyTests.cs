@@ -126,8 +126,12 @@ public class EnemyTests : EngineTest
         Run(0.25f);
         Assert.True(gunman.Pistol.activeSelf);
         Assert.True(animator.GetBool("GunFire"));
-        Assert.True(health.HealthBar.fillAmount < 1f);
-        AssertGoneAfter(30f, "Gunman");
+        Assert.Equal(1f - 0.02f, health.HealthBar.fillAmount, 5);
+        Run(0.75f);
+        Assert.Equal(1f - 0.02f, health.HealthBar.fillAmount, 5);
+        Run(0.5f);
+        Assert.Equal(1f - 0.04f, health.HealthBar.fillAmount, 5);
+        AssertGoneAfter(28.75f, "Gunman");
     }
 
     [Fact]
@@ -180,9 +184,13 @@ public class EnemyTests : EngineTest
         enemy.transform.position = new Vector3(0f, 0f, 3f);
         Run(0.25f);
         Assert.Equal("Fire", animator.played);
-        Assert.Equal(1f - 0.08f * 0.25f, health.HealthBar.fillAmount, 5);
+        Assert.Equal(1f - 0.08f, health.HealthBar.fillAmount, 5);
         Assert.True(gun.MuzzleFlash.activeSelf);
         Assert.True(gun.GetComponent<AudioSource>().isPlaying);
+        Run(0.75f);
+        Assert.Equal(1f - 0.08f, health.HealthBar.fillAmount, 5);
+        Run(0.5f);
+        Assert.Equal(1f - 0.16f, health.HealthBar.fillAmount, 5);
 
         animator.SetBool("Die", true);
         animator.played = null;

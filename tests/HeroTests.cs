@@ -191,7 +191,7 @@ public class HeroTests : EngineTest
         Assert.Equal("Death", pedestrian.played);
         Assert.True(pedestrian.GetBool("Die"));
         Assert.True(enemy.GetBool("Die"));
-        Assert.Equal(4 * 0.02f * 0.25f, GameObject.Find("Stars").GetComponent<Image>().fillAmount, 5);
+        Assert.Equal(4 * 0.02f, GameObject.Find("Stars").GetComponent<Image>().fillAmount, 5);
         AssertGoneAfter(3f, "Enemy");
     }
 

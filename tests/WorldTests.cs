@@ -22,6 +22,14 @@ public class WorldTests : EngineTest
         Run(1f);
         Assert.True(car.DoNotDestroy);
         Assert.True(spline.enabled);
+        // Once the first 50-second resume has run, a later stop schedules its own.
+        Run(35f);
+        car.DoNotDestroy = false;
+        Run(48.5f);
+        car.DoNotDestroy = false;
+        Run(2f);
+        Assert.True(car.DoNotDestroy);
+        Assert.True(spline.enabled);
     }
 
     [Fact]
