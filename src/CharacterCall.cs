@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
 /// <summary>
-/// Follows its spline until GoTrue, then chases the player on the NavMesh and fires once within
-/// stopping distance, once a second.
+/// Follows its spline until GoTrue, then chases the player on the NavMesh and fires, once a second, within
+/// stopping distance.
 /// </summary>
 public class CharacterCall : MonoBehaviour {
 
