@@ -100,7 +100,7 @@ public class AnimHandler : MonoBehaviour
         Shield.SetActive(false);
         if (hit.collider.gameObject.tag != "Player")
         {
-            GameObject gb = Instantiate(toInstantiate, shieldSpawnPoint.transform.position, Quaternion.identity) as GameObject;
+            GameObject gb = Instantiate(toInstantiate, shieldSpawnPoint.transform.position, Quaternion.identity);
             gb.transform.position = Vector3.Lerp(gb.transform.position, hit.point, 5f);
             Destroy(gb, 3f);
         }
@@ -112,7 +112,7 @@ public class AnimHandler : MonoBehaviour
     void MoveShield()
     {
         Shield.SetActive(false);
-        instantiated = Instantiate(toInstantiate, shieldSpawnPoint.transform.position, Quaternion.identity) as GameObject;
+        instantiated = Instantiate(toInstantiate, shieldSpawnPoint.transform.position, Quaternion.identity);
         Invoke("CanSwipFalse", 2f);
 
     }
