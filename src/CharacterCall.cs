@@ -12,14 +12,14 @@ public class CharacterCall : MonoBehaviour {
 	GameObject player;
 	public GameObject Pistol;
 	public GameObject HitParticles;
-	float nextFire;
 	float FireRate;
+	float nextFire;
 	bool hide;
 	bool Go;
 	bool StartFiring;
 	// Use this for initialization
 	void Start () {
-		nextFire = 1;
+		FireRate = 1;
 		agent = gameObject.GetComponent<NavMeshAgent>();
 		player = GameObject.FindGameObjectWithTag("Player");
 		Go = false;
@@ -53,9 +53,9 @@ public class CharacterCall : MonoBehaviour {
 				GetComponent<Animator> ().SetBool ("GunFire", true);
 				Pistol.transform.GetChild (0).transform.LookAt (player.transform);
 				RaycastHit info = new RaycastHit ();
-				if (Physics.Raycast (Pistol.transform.GetChild (0).transform.position, Pistol.transform.GetChild (0).transform.forward, out info, 2500) && Time.time > FireRate) {
+				if (Physics.Raycast (Pistol.transform.GetChild (0).transform.position, Pistol.transform.GetChild (0).transform.forward, out info, 2500) && Time.time > nextFire) {
 
-					FireRate = Time.time + nextFire;
+					nextFire = Time.time + FireRate;
 
 					Debug.DrawRay (Pistol.transform.GetChild (0).transform.position, Pistol.transform.GetChild (0).transform.forward, Color.green,2000f);
 
